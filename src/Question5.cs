@@ -521,13 +521,26 @@ public class Question5 : SceneryBase, ISceneryBase
             }
         }
 
-        // This fails whenever Koucho is on the right and the dog on the left, whatever else is
-        // true. It does not check who else is on the left.
+        // This mirrors the check above with the banks swapped: anyone on the left, counting raft
+        // passengers when the raft is there, ends up alone with the dog.
         if ((position["Koucho"] == 1) && (position["Dog"] == 0))
         {
-            Find("Result_Failed").SetActive(true);
-            Sound.PlaySE("Sound/boo", 1);
-            return;
+            if ((position["TeacherA"] == 0) || (position["TeacherB"] == 0) || (position["KidsA1"] == 0) || (position["KidsA2"] == 0) || (position["KidsB1"] == 0) || (position["KidsB2"] == 0))
+            {
+                Find("Result_Failed").SetActive(true);
+                Sound.PlaySE("Sound/boo", 1);
+                return;
+            }
+            else if (boatPosition == 0)
+            {
+                if ((position["TeacherA"] == 2) || (position["TeacherB"] == 2) || (position["KidsA1"] == 2) || (position["KidsA2"] == 2) || (position["KidsB1"] == 2) || (position["KidsB2"] == 2)
+                      || (position["TeacherA"] == 3) || (position["TeacherB"] == 3) || (position["KidsA1"] == 3) || (position["KidsA2"] == 3) || (position["KidsB1"] == 3) || (position["KidsB2"] == 3))
+                {
+                    Find("Result_Failed").SetActive(true);
+                    Sound.PlaySE("Sound/boo", 1);
+                    return;
+                }
+            }
         }
 
         // TeacherB's children (KidsB1, KidsB2) may not share a side with TeacherA unless TeacherB

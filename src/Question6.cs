@@ -142,8 +142,11 @@ public class Question6 : SceneryBase, ISceneryBase
 
         draggedKey = null;
         isDragging = false;
-        // The list is rebuilt on every reset, so the start positions are read again from the
-        // current sprite positions.
+        isKeyMovable = true;
+        selectedKeyIndex = -1;
+        // The list is rebuilt on every reset, so the keys of the last visit go back to their homes
+        // first and the start positions read below are the layout positions.
+        if (keys != null) keys.ForEach(key => key.SetOriginalPos());
         keys = new List<KeyStatus>();
 
         for (var i = 1; i <= 8; i++){
@@ -152,9 +155,8 @@ public class Question6 : SceneryBase, ISceneryBase
             k.name = "Key" + i;
             k.gameObject = Find(k.name);
 
-            // This must run while the keys are in their layout positions. A retry calls PressOK
-            // only after a weighing, so any key left on a pan would record its pan position as
-            // home.
+            // This must run while the keys are in their layout positions, which the reset above
+            // makes sure of even when a key was left on a pan.
             var x = k.gameObject.transform.localPosition.x;
             var y = k.gameObject.transform.localPosition.y;
             var w = k.gameObject.GetComponent<UISprite>().width;
