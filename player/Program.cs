@@ -2,6 +2,7 @@
 // starts MainScript, runs frames and delivers taps, the back key and drags, and prints what the
 // screen shows. Commands, one a line: tap NAME, back, drag X1 Y1 X2 Y2, wait SECONDS, show.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -36,12 +37,14 @@ public static class Player
 	{
 		quit = false;
 		GameObject.scene.Clear();
+		var loaded = new Dictionary<string, Transform>();
 		foreach (var line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Hierarchy.txt")))
 		{
 			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			var slash = words[0].LastIndexOf('/');
 			var go = new GameObject(words[0].Substring(slash + 1));
-			if (slash >= 0) go.transform.parent = Find(words[0].Substring(0, slash)).transform;
+			if (slash >= 0) go.transform.parent = loaded[words[0].Substring(0, slash)];
+			loaded[words[0]] = go.transform;
 			if (words.Length < 5) continue;
 			go.transform.localPosition = new Vector3(Number(words[1]), Number(words[2]));
 			var sprite = go.GetComponent<UISprite>();
@@ -141,14 +144,6 @@ public static class Player
 		UnityEngine.Input.mouseDown = false;
 		UnityEngine.Input.mouseUp = false;
 		UnityEngine.Input.escapeDown = false;
-	}
-
-	/// <summary>
-	/// The object at that path from the root, active or not.
-	/// </summary>
-	public static GameObject Find(string path)
-	{
-		return GameObject.scene.Find(go => PathOf(go) == path);
 	}
 
 	public static string PathOf(GameObject go)
