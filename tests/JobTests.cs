@@ -10,7 +10,6 @@ using Xunit;
 public class JobTests : Play
 {
 	private static readonly string[] FirstThreePuzzles = { "paper1Get", "paper2Get", "paper3Get", "question1Clear", "question2Clear" };
-	public static readonly string[] FirstFourCleared = { "paper1Get", "paper2Get", "paper3Get", "paper4Get", "paper5Get", "question1Clear", "question2Clear", "question3Clear", "question4Clear" };
 
 	/// <summary>
 	/// Continues a game after question 5 and plays the ending dialogue up to the clear screen.

@@ -71,6 +71,11 @@ public class Play
 		Tap("ButtonContinue");
 	}
 
+	/// <summary>
+	/// A save with every paper in and questions 1 to 4 cleared: the board opens Question5.
+	/// </summary>
+	protected static readonly string[] FirstFourCleared = { "paper1Get", "paper2Get", "paper3Get", "paper4Get", "paper5Get", "question1Clear", "question2Clear", "question3Clear", "question4Clear" };
+
 	protected static readonly Vector3 LeftPan = new Vector3(-200f, 200f);
 	protected static readonly Vector3 RightPan = new Vector3(150f, 200f);
 

@@ -96,7 +96,7 @@ public class RuleTests : Play
 	[Fact]
 	public void Question5FailsOnEachRuleAndRetryRestoresTheLastGoodState()
 	{
-		Continue(JobTests.FirstFourCleared);
+		Continue(FirstFourCleared);
 		Tap("ClickBoard", "LeftKidsA1", "ButtonMove");
 		Assert.Equal(0, Question5.boatPosition);
 		Tap("LeftKoucho", "ButtonMove");
