@@ -55,8 +55,8 @@ public class Room2 {
 		ClickEvent.SetOnClickEvent(GO_detail["Eraser"], delegate(){
 			GameScript.StartEventMode(new string[] { "text 真是让人印象深刻的恶作剧啊 nigawarai " });
 		}, UIButtonMessage.Trigger.OnClick);
-		// This registers a second handler on Background, bound after the earlier one.
-		ClickEvent.SetOnClickEvent(GO["Background"], delegate(){
+		// The close-up's background
+		ClickEvent.SetOnClickEvent(GO_detail["Background"], delegate(){
 			GameScript.StartEventMode(new string[] { "text 没什么稀奇的 hohoemi " });
 		}, UIButtonMessage.Trigger.OnClick);
 		ClickEvent.SetOnClickEvent(GO["DoorClose2"], delegate(){
