@@ -46,7 +46,7 @@ public class Question1 : SceneryBase, ISceneryBase
 		
 		// Retry only hides the banners and the failure panel; the quiz itself is not reset.
 		ClickEvent.SetOnClickEvent(Find("Result_Failed/ButtonRetry"), ()=>{
-			ResetGasme();
+			ResetGame();
 			Find("Result_Failed").SetActive(false);
 		},UIButtonMessage.Trigger.OnClick);
 		
@@ -68,7 +68,7 @@ public class Question1 : SceneryBase, ISceneryBase
 	public void Loop () {
 	}
 	
-	public static void ResetGasme(){
+	public static void ResetGame(){
 		AdManager am = AdManager.GetInstance();
 		am.Get("DornetroAd").Hide();
 		am.Get("IMobileBannerAd").Hide();

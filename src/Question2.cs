@@ -53,7 +53,7 @@ public class Question2 : SceneryBase, ISceneryBase
 		},UIButtonMessage.Trigger.OnClick);
 		
 		ClickEvent.SetOnClickEvent(Find("Result_Failed/ButtonRetry"), ()=>{
-			ResetGasme();
+			ResetGame();
 			Find("Result_Failed").SetActive(false);
 		},UIButtonMessage.Trigger.OnClick);
 		
@@ -95,7 +95,7 @@ public class Question2 : SceneryBase, ISceneryBase
 		}
 	}
 	
-	public static void ResetGasme(){
+	public static void ResetGame(){
 		AdManager am = AdManager.GetInstance();
 		am.Get("DornetroAd").Hide();
 		am.Get("IMobileBannerAd").Hide();

@@ -52,7 +52,7 @@ public class Question3 : SceneryBase, ISceneryBase
 		},UIButtonMessage.Trigger.OnClick);
 		
 		ClickEvent.SetOnClickEvent(Find("Result_Failed/ButtonRetry"), ()=>{
-			Question1.ResetGasme();
+			Question1.ResetGame();
 			Find("Result_Failed").SetActive(false);
 		},UIButtonMessage.Trigger.OnClick);
 		
