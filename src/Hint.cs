@@ -7,8 +7,8 @@ public class Hint
 {
 	public static GameObject layoutPaper;
 	public static GameObject layoutQuestion;
-	static private bool webviewInited = false;
-	static private bool webviewInited2 = false;
+	static private bool paperWebviewInited = false;
+	static private bool questionWebviewInited = false;
 	public static Dictionary<string,GameObject> layoutPaper_GO = new Dictionary<string, GameObject>();
 	public static Dictionary<string,GameObject> layoutQuestion_GO = new Dictionary<string, GameObject>();
 	public static Action giveUpAction = delegate(){};
@@ -98,7 +98,7 @@ public class Hint
 	
 	public static void DisplayQuestionHint (int questionNumber)
 	{
-		SetAdPosition2();
+		SetQuestionAdPosition();
 		layoutQuestion.SetActive(true);
 		// Question 4 has no give-up button.
 		if(questionNumber == 4)
@@ -112,9 +112,9 @@ public class Hint
 		
 		// The web view is created once with the first question's URL; later calls reload it with
 		// the new number and show it again.
-		if(!webviewInited2)
+		if(!questionWebviewInited)
 		{
-			webviewInited2 = true;
+			questionWebviewInited = true;
 			AdManager.GetInstance().Add (
 				new DornetroWebViewAd.ParamSet(){key="HintQuestion"	, url="http://games.example/applicationWebView/escapeFromClassroomAfterSchool/hint_question.html?hint_number="+questionNumber+"&app_id="+com.dornetro.unityLibraries.LS.Globals.dornetroAppId ,y=94,width=720,height=734}
 			);
@@ -152,9 +152,9 @@ public class Hint
 		ClickEvent.SetBoxColliderActive(layoutPaper_GO["Button3"] , false);
 		ClickEvent.SetBoxColliderActive(layoutPaper_GO["Button4"] , false);
 		ClickEvent.SetBoxColliderActive(layoutPaper_GO["Button5"] , false);
-		if(!webviewInited)
+		if(!paperWebviewInited)
 		{
-			webviewInited = true;
+			paperWebviewInited = true;
 			AdManager.GetInstance().Add (
 				new DornetroWebViewAd.ParamSet(){key="HintPaper"	, url="http://games.example/applicationWebView/escapeFromClassroomAfterSchool/hint_paper.html?hint_number="+buttonNumber+"&app_id="+com.dornetro.unityLibraries.LS.Globals.dornetroAppId,y=100,width=720,height=734-14}
 			);
@@ -181,10 +181,10 @@ public class Hint
 		adBase = am.GetIfExist("GameClear");
 		if(adBase != null)adBase.Hide();
 		am.Get("IMobileIconAd").Show();
-		// The two methods differ only in this icon offset: -356 here, -368 in SetAdPosition2.
+		// The two methods differ only in this icon offset: -356 here, -368 in SetQuestionAdPosition.
 		am.Get("IMobileIconAd").Move(0,-356);
 	}
-	public static void SetAdPosition2 ()
+	public static void SetQuestionAdPosition ()
 	{
 		AdManager am = AdManager.GetInstance();
 		am.Get("DornetroAd").Hide();
