@@ -161,8 +161,7 @@ public class Question6 : SceneryBase, ISceneryBase
             var y = k.gameObject.transform.localPosition.y;
             var w = k.gameObject.GetComponent<UISprite>().width;
             var h = k.gameObject.GetComponent<UISprite>().height;
-            Rect r = new Rect(x, y, w, h);
-            k.originalRect = r;
+            k.originalRect = new Rect(x, y, w, h);
 
             keys.Add(k);
         }
@@ -268,9 +267,9 @@ public class Question6 : SceneryBase, ISceneryBase
 
     void UpdateTenbinKeyPos(){
         int xl, xr;
-        // Despite its name, this is the horizontal step between keys stacked on one pan. For
-        // example, three left keys land at x = -277, -247 and -217.
-        int yOffset = 30;
+        // The horizontal step between keys stacked on one pan. For example, three left keys land
+        // at x = -277, -247 and -217.
+        int xOffset = 30;
 
         xl = -277;
         xr = 120;
@@ -278,12 +277,12 @@ public class Question6 : SceneryBase, ISceneryBase
         foreach (var key in keys){
             if (key.isLeftOn){
                 key.SetPos(new Vector3 (xl, 288, 0));
-                xl += yOffset;
+                xl += xOffset;
             }
 
             if (key.isRightOn){
                 key.SetPos(new Vector3(xr, 288, 0));
-                xr += yOffset;
+                xr += xOffset;
             }
         }
     }
@@ -293,35 +292,35 @@ public class Question6 : SceneryBase, ISceneryBase
         // by moving a key.
         isKeyMovable = false;
 
-        int fatKeyCount = 0;
-        int thinKeyCount = 0;
-        bool isDefaultKeyOn = false;
-        bool isLeftKeyOn = false;
+        int leftKeyCount = 0;
+        int rightKeyCount = 0;
+        bool isHeavyKeyOn = false;
+        bool isHeavyKeyLeft = false;
 
         foreach (var key in keys){
             if (key.isLeftOn || key.isRightOn){
                 if (key.name == "Key3") {
-                    isDefaultKeyOn = true;
-                    isLeftKeyOn = key.isLeftOn;
+                    isHeavyKeyOn = true;
+                    isHeavyKeyLeft = key.isLeftOn;
                 }
-                if (key.isLeftOn) fatKeyCount++;
-                if (key.isRightOn) thinKeyCount++;
+                if (key.isLeftOn) leftKeyCount++;
+                if (key.isRightOn) rightKeyCount++;
             }
         }
 
         // The rule is that the pan with more keys is heavier. For example, 3 left against 2 right
         // tilts left whether or not Key3 is among them.
-        if (fatKeyCount != thinKeyCount) {
-            if (fatKeyCount > thinKeyCount) TiltLeft();
+        if (leftKeyCount != rightKeyCount) {
+            if (leftKeyCount > rightKeyCount) TiltLeft();
             else TiltRight();
         }
         else {
             // With equal counts, only Key3 breaks the tie by tilting toward its own pan. Without
             // Key3 on a pan the scale stays level, including when both pans are empty.
-            if (!isDefaultKeyOn) {
+            if (!isHeavyKeyOn) {
                 Find("Tenbin").GetComponent<UISprite>().spriteName = "question6_tenbin_center";
             }
-            else if (isLeftKeyOn) TiltLeft();
+            else if (isHeavyKeyLeft) TiltLeft();
             else TiltRight();
         }
 
@@ -339,10 +338,10 @@ public class Question6 : SceneryBase, ISceneryBase
     {
         Tilt(false);
     }
-    void Tilt(bool isFatLeft)
+    void Tilt(bool isHeavyLeft)
     {
         Find("Tenbin").GetComponent<UISprite>().spriteName =
-            (isFatLeft) ? "question6_tenbin_left" : "question6_tenbin_right";
+            (isHeavyLeft) ? "question6_tenbin_left" : "question6_tenbin_right";
 
 
         // The heavier pan's keys move down 20 units and the lighter pan's keys move up 20,
@@ -351,7 +350,7 @@ public class Question6 : SceneryBase, ISceneryBase
 
         foreach (var key in keys){
             if (key.isLeftOn){
-                var op = (isFatLeft) ? -offset : offset;
+                var op = (isHeavyLeft) ? -offset : offset;
                 key.SetPos(
                     new Vector3(
                         key.gameObject.transform.localPosition.x,
@@ -360,7 +359,7 @@ public class Question6 : SceneryBase, ISceneryBase
             }
             
             if (key.isRightOn){
-                var op = (isFatLeft) ? offset : -offset;
+                var op = (isHeavyLeft) ? offset : -offset;
                 key.SetPos(
                     new Vector3(
                         key.gameObject.transform.localPosition.x,
@@ -414,7 +413,7 @@ public class Question6 : SceneryBase, ISceneryBase
 
     public static void SetGiveUpAdPosition()
     {
-        var ad = com.dornetro.unityLibraries.LS.AdManager.GetInstance();
+        var ad = AdManager.GetInstance();
 
         ad.Get("IMobileBannerAd").Show();
         // The banner is placed higher for the give-up panel than for the result panels.
@@ -423,7 +422,7 @@ public class Question6 : SceneryBase, ISceneryBase
 
     public static void SetAdPosition()
     {
-        var ad = com.dornetro.unityLibraries.LS.AdManager.GetInstance();
+        var ad = AdManager.GetInstance();
 
         ad.Get("IMobileBannerAd").Show();
         ad.Get("IMobileBannerAd").Move(0, -294);
