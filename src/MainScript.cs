@@ -65,8 +65,6 @@ public class MainScript : MonoBehaviour
 		LS.Control.subLayouts["Title_Dialog"] = GameObject.Find("Layout_Title_Dialog");
 		LS.Control.subLayouts["ItemGet"] = GameObject.Find("Layout_ItemGet");
 		
-		// Assigns the same key and object as the line above, so the result is unchanged.
-		LS.Control.subLayouts["ItemGet"] = GameObject.Find("Layout_ItemGet");
 		LS.Control.subLayouts["Hint_Paper"] = GameObject.Find("Layout_Hint_Paper");
 		LS.Control.subLayouts["Hint_Question"] = GameObject.Find("Layout_Hint_Question");
 		
