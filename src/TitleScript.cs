@@ -6,7 +6,7 @@ using com.dornetro.unityLibraries.LS;
 /// <summary>
 /// Title screen: new game or continue, sound toggle, external links and ad layout.
 /// </summary>
-public class TitleScript : com.dornetro.unityLibraries.LS.SceneryBase, com.dornetro.unityLibraries.LS.ISceneryBase {
+public class TitleScript : SceneryBase, ISceneryBase {
     public TitleScript (String layoutName) : base (layoutName) {}
     /// <summary>
     /// This is static so the sound sprite can be reached from the click handlers and
